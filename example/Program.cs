@@ -135,12 +135,12 @@ public static class Level
         player.zombieArr10 = Zombies("10", "Zombi-10", next, 0);
         player.zombieArr11 = Zombies("11", "Zombi-11", next, 25);
         player.zombieArr12 = Zombies("12", "Zombi-12", next, -20);
-        player.zombieArr13 = Zombies("13", "Zombi-13", next, 50);
+        player.zombieArr13 = Zombies("13", "Zombi-13", next, -45);
         player.zombieArr14 = Zombies("14", "Zombi-14", next, 0);
         player.zombieArr15 = Zombies("15", "Zombi-15", next, 25);
         player.zombieArr16 = Zombies("16", "Zombi-16", next, -20);
-        player.zombieArr17 = Zombies("17", "Zombi-17", next, 50);
-        player.zombieArr18 = Zombies("18", "Zombi-18", next, -45);
+        player.zombieArr17 = Zombies("17", "Zombi-17", next, -45);
+        player.zombieArr18 = Zombies("18", "Zombi-18", next, -70);
         Engine.Step(0);
         return player;
     }
