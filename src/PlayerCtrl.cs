@@ -25,7 +25,7 @@ public class PlayerCtrl : MonoBehaviour
     /// Set for 0.3 seconds after a zombie takes damage, so holding fire on a zombie lowers its life
     /// at most once per 0.3 seconds and not once per frame.
     /// </summary>
-    private bool zobieInjured = false;
+    private bool zombieInjured = false;
     /// <summary>
     /// Shows the injured overlay in OnGUI while it is true. This class only reads it.
     /// </summary>
@@ -105,7 +105,7 @@ public class PlayerCtrl : MonoBehaviour
         }
     }
     private static float counter = 0.0f;
-    private bool isAddShow = false;
+    private bool isAdShown = false;
     /// <summary>
     /// Applies the saved sound setting, starts the looping fire sound, and sets up whichever wave
     /// flag is true. It moves the player, sets the camera look limits, shows the wave caption for 3
@@ -114,7 +114,7 @@ public class PlayerCtrl : MonoBehaviour
     /// </summary>
     void Start()
     {
-        isAddShow = false;
+        isAdShown = false;
         if (PlayerPrefs.GetString("SoundOnOff") == "OFF")
         {
             GetComponent<AudioSource>().volume = 0;
@@ -254,13 +254,13 @@ public class PlayerCtrl : MonoBehaviour
 
                     ZombiCtrlScript objZombiCtrlScript = hitInfo.transform.GetComponent<ZombiCtrlScript>();
 
-                    if (!zobieInjured)
+                    if (!zombieInjured)
                     {
                         objZombiCtrlScript.life -= objZombiCtrlScript.ShootPowerLost; // zombie life reduce                        
                         clone = (Transform)Instantiate(prefabBloodShoot, hitInfo.point, shootRayOrigin.rotation);
                         clone.LookAt(shootRayOrigin.position);
                         Destroy(clone.gameObject, 0.3f);
-                        zobieInjured = true;
+                        zombieInjured = true;
                         Invoke("waitForZombieInjured", 0.3f);
                     }
 
@@ -706,13 +706,13 @@ public class PlayerCtrl : MonoBehaviour
         }
         if (screen_Paused)
         {
-            // isAddShow makes the interstitial and banner show once per pause. It is cleared when
+            // isAdShown makes the interstitial and banner show once per pause. It is cleared when
             // the game resumes, so the next pause shows them again.
-            if (isAddShow == false)
+            if (isAdShown == false)
             {
                 AdsManager.ShowHeyzapInterstitial();
                 AdsManager.ShowBanner();
-                isAddShow = true;
+                isAdShown = true;
             }
             GetComponent<AudioSource>().volume = 0;
             AudioListener.volume = 0;
@@ -722,7 +722,7 @@ public class PlayerCtrl : MonoBehaviour
         {
             // This is called every frame while the game is not paused.
             AdsManager.HideBanner();
-            isAddShow = false;
+            isAdShown = false;
             if (PlayerPrefs.GetString("SoundOnOff") == "ON")
             {
                 GetComponent<AudioSource>().volume = 1;
@@ -745,11 +745,11 @@ public class PlayerCtrl : MonoBehaviour
         // shows the failed screen and locks out Escape through missionScreenPaused.
         if (!screen_Paused)
         {
-            if (isAddShow == false)
+            if (isAdShown == false)
             {
                 AdsManager.ShowHeyzapInterstitial();
                 AdsManager.ShowBanner();
-                isAddShow = true;
+                isAdShown = true;
             }
             Time.timeScale = 0;
             missonFailed.SetActive(true);
@@ -767,11 +767,11 @@ public class PlayerCtrl : MonoBehaviour
     {
         if (!screen_Paused)
         {
-            if (isAddShow == false)
+            if (isAdShown == false)
             {
                 AdsManager.ShowHeyzapInterstitial();
                 AdsManager.ShowBanner();
-                isAddShow = true;
+                isAdShown = true;
             }
             Time.timeScale = 0;
             missionComplete.SetActive(true);
@@ -869,7 +869,7 @@ public class PlayerCtrl : MonoBehaviour
 
     void waitForZombieInjured()
     {
-        zobieInjured = false;
+        zombieInjured = false;
     }
     #endregion
 
