@@ -257,7 +257,7 @@ public class PlayerCtrl : MonoBehaviour
                     if (!zombieInjured)
                     {
                         objZombiCtrlScript.life -= objZombiCtrlScript.ShootPowerLost; // zombie life reduce                        
-                        clone = (Transform)Instantiate(prefabBloodShoot, hitInfo.point, shootRayOrigin.rotation);
+                        clone = Instantiate(prefabBloodShoot, hitInfo.point, shootRayOrigin.rotation);
                         clone.LookAt(shootRayOrigin.position);
                         Destroy(clone.gameObject, 0.3f);
                         zombieInjured = true;
@@ -493,7 +493,7 @@ public class PlayerCtrl : MonoBehaviour
                     // ray stays on the car.
                     if (!metal_shoot)
                     {
-                        clone = (Transform)Instantiate(prefabMetalShoot, hitInfo.point, shootRayOrigin.rotation);
+                        clone = Instantiate(prefabMetalShoot, hitInfo.point, shootRayOrigin.rotation);
                         clone.LookAt(shootRayOrigin.position);
                         Destroy(clone.gameObject, 0.3f);
                         if (PlayerPrefs.GetString("SoundOnOff") == "ON") { GetComponent<AudioSource>().PlayOneShot(metalShoot, 1f); }
@@ -506,7 +506,7 @@ public class PlayerCtrl : MonoBehaviour
                 //Shooting wall
                 else
                 {
-                    clone = (Transform)Instantiate(prefabDustShoot, hitInfo.point, shootRayOrigin.rotation);
+                    clone = Instantiate(prefabDustShoot, hitInfo.point, shootRayOrigin.rotation);
                     clone.LookAt(shootRayOrigin.position);
                     Destroy(clone.gameObject, 0.3f);
                 }
@@ -526,7 +526,7 @@ public class PlayerCtrl : MonoBehaviour
                 shoot = true;
                 Invoke("waitForShoot", 0.2f);
 
-                Transform shootClone = (Transform)Instantiate(prefabShoot, gunPosition.position, gunPosition.rotation);
+                Transform shootClone = Instantiate(prefabShoot, gunPosition.position, gunPosition.rotation);
                 shootClone.LookAt(gunPosition.position);
                 Destroy(shootClone.gameObject, 0.2f);
             }
