@@ -71,11 +71,10 @@ public class PlayerCtrl : MonoBehaviour
     void OnGUI()
     {
         GUI.skin = gskin;
-        float healthPos = life;
         // The health fill width scales with life. For example, with life 50 and a screen height of
         // 1080, the width is 0.5 * 1080 * 0.686, which is about 370 pixels. At life 100 it is
         // about 741 pixels, inside the bar's width of 0.85 * height.
-        healthPos = ((healthPos / 100) * Screen.height) * 0.686f;
+        float healthPos = ((life / 100) * Screen.height) * 0.686f;
 
         if (!screen_Paused)
         {
@@ -83,8 +82,7 @@ public class PlayerCtrl : MonoBehaviour
             GUI.DrawTexture(new Rect(Screen.width * 0.166f, Screen.height * 0.055f, healthPos, Screen.height * 0.032f), health); //health
 
             GUI.DrawTexture(new Rect(Screen.width * 0.67f, Screen.height * 0.028f, Screen.height * 0.45f, Screen.height * 0.09f), scoreBar); //score bar
-            // Adding string.Empty turns the float score into the label text.
-            GUI.Label(new Rect(Screen.width * 0.81f, Screen.height * 0.046f, Screen.height * 0.25f, Screen.height * 0.25f), score + string.Empty, gskin.customStyles[1]);
+            GUI.Label(new Rect(Screen.width * 0.81f, Screen.height * 0.046f, Screen.height * 0.25f, Screen.height * 0.25f), score.ToString(), gskin.customStyles[1]);
 
             pauseButton.SetActive(true);
 
@@ -96,7 +94,7 @@ public class PlayerCtrl : MonoBehaviour
 
             if (waveText != string.Empty)
             {
-                GUI.Label(new Rect(((Screen.width / 2) - 140), ((Screen.height / 2) - 100), Screen.height * 0.25f, Screen.height * 0.25f), waveText + string.Empty, gskin.customStyles[2]);
+                GUI.Label(new Rect(((Screen.width / 2) - 140), ((Screen.height / 2) - 100), Screen.height * 0.25f, Screen.height * 0.25f), waveText, gskin.customStyles[2]);
             }
         }
         else
@@ -104,7 +102,6 @@ public class PlayerCtrl : MonoBehaviour
             pauseButton.SetActive(false);
         }
     }
-    private static float counter = 0.0f;
     private bool isAdShown = false;
     /// <summary>
     /// Applies the saved sound setting, starts the looping fire sound, and sets up whichever wave
@@ -145,7 +142,7 @@ public class PlayerCtrl : MonoBehaviour
 
         if (wave1)
         {
-            player.transform.position = new Vector3(oldPosition.transform.position.x, oldPosition.transform.position.y, oldPosition.transform.position.z);
+            player.transform.position = oldPosition.position;
             FPSCamCtrl.minY = -50;
             FPSCamCtrl.maxY = 40;
             FPSCamCtrl.minX = -20;
@@ -163,7 +160,7 @@ public class PlayerCtrl : MonoBehaviour
         }
         else if (wave2)
         {
-            player.transform.position = new Vector3(oldPosition.transform.position.x, oldPosition.transform.position.y, oldPosition.transform.position.z);
+            player.transform.position = oldPosition.position;
             FPSCamCtrl.minY = -50;
             FPSCamCtrl.maxY = 40;
             FPSCamCtrl.minX = -20;
@@ -182,7 +179,7 @@ public class PlayerCtrl : MonoBehaviour
         {
             // Waves 3 and 4 start from newPosition and use a different horizontal look range (-195
             // to 35). Waves 1 and 2 start from oldPosition and use -20 to 120.
-            player.transform.position = new Vector3(newPosition.transform.position.x, newPosition.transform.position.y, newPosition.transform.position.z);
+            player.transform.position = newPosition.position;
             FPSCamCtrl.minY = -50;
             FPSCamCtrl.maxY = 40;
             FPSCamCtrl.minX = -195;
@@ -199,7 +196,7 @@ public class PlayerCtrl : MonoBehaviour
         }
         else if (wave4)
         {
-            player.transform.position = new Vector3(newPosition.transform.position.x, newPosition.transform.position.y, newPosition.transform.position.z);
+            player.transform.position = newPosition.position;
             FPSCamCtrl.minY = -50;
             FPSCamCtrl.maxY = 40;
             FPSCamCtrl.minX = -195;
@@ -813,7 +810,7 @@ public class PlayerCtrl : MonoBehaviour
         zombieArr11[index11].SetActive(true);
         zombieArr12[index12].SetActive(true);
         zombieArr13[index13].SetActive(true);
-        player.transform.position = new Vector3(newPosition.transform.position.x, newPosition.transform.position.y, newPosition.transform.position.z);
+        player.transform.position = newPosition.position;
     }
     //changeWave4
     void changeWave4()
