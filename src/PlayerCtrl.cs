@@ -477,10 +477,6 @@ public class PlayerCtrl : MonoBehaviour
                                 if (index18 == zombieArr18.Length - 1) { objZombiCtrlScript.isDeath = true; }
                             }
                         }
-
-                        if (hitInfo.transform.tag == "teraint")
-                        {
-                        }
                     }
                 }
                 // metal shoot
@@ -730,7 +726,6 @@ public class PlayerCtrl : MonoBehaviour
 
     }
 
-    #region Raw Scripts
     void WaveTextHideFunc()
     {
         waveText = string.Empty;
@@ -868,6 +863,5 @@ public class PlayerCtrl : MonoBehaviour
     {
         zombieInjured = false;
     }
-    #endregion
 
 }
