@@ -7,11 +7,11 @@ using Xunit;
 
 // Each test builds the example's level, which resets the engine's and PlayerCtrl's static state, and
 // plays it with the example's own commands.
-public class JobTests
+public class LevelTests
 {
     List<string> log = new List<string>();
 
-    public JobTests()
+    public LevelTests()
     {
         Engine.log = log.Add;
     }
